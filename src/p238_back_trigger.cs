@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Hammer toggle. Each tap cocks or lowers it, and p238_trigger records whether it is back.
+/// </summary>
+public class p238_back_trigger : MonoBehaviour {
+	public AudioClip GUN_COCK;                                   
+	public static bool p238_trigger = false;                               
+	Animation bta;
+
+	// Use this for initialization
+	void Start () {
+		p238_trigger = false;
+	}
+
+	void OnEnable(){
+		GameObject go = GameObject.Find ("p238_028_back_trigger");
+		bta = go.GetComponent<Animation>();
+	}
+
+	public void b_trig_back(){
+		bta ["p238_back_trigger_back"].normalizedTime = 0f;
+		bta ["p238_back_trigger_back"].speed = 1f;
+		bta.CrossFade ("p238_back_trigger_back");
+	}
+
+	public void b_trig_fwd(){
+		bta ["p238_back_trigger_back"].normalizedTime = 1f;
+		bta ["p238_back_trigger_back"].speed = -1f;
+		bta.CrossFade ("p238_back_trigger_back");
+	}
+
+	void OnMouseDown() {
+		GameObject go = GameObject.Find ("p238_028_back_trigger");
+		AudioSource zvuk = go.GetComponent<AudioSource> ();
+
+		// The hammer ignores taps while the slide is held back.
+		if (p238_reload_script.p238_reloaded == false) {
+			if (p238_trigger == false) {
+				p238_trigger = true;
+				b_trig_back ();
+				zvuk.PlayOneShot (GUN_COCK);
+			} else if (p238_trigger == true) {
+				p238_trigger = false;
+				b_trig_fwd ();
+				zvuk.PlayOneShot (GUN_COCK);
+			}
+		}
+
+	}
+
+	void Update () {
+
+	}
+}
