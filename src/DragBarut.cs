@@ -288,9 +288,7 @@ public class DragBarut : MonoBehaviour {
         // Moze se ubaciti barut ili zrno
         if(entered == true)
         {
-            // Any drop into the barrel while rotated loads powder, even if it is already powdered.
-            // The later musketRot branches can therefore never be reached.
-            if (rifleRotate.musketRot)
+            if (rifleRotate.musketRot && !powdered)
             {
                 GetComponent<Animator>().enabled = true;
                 UbaciMetak();

@@ -127,6 +127,8 @@ public class DragObject : MonoBehaviour	{
 				GetComponent<Animation> ().Play ("GranUlazi2");
 				StartCoroutine (ZvukKasni ());
 			}
+			if (FlarePistol)
+				StartCoroutine (ShowgParts ());
 			MousePress = false;
 			bulletsNo.Bullets++;
 			entered = false;

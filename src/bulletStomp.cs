@@ -11,7 +11,7 @@ public class bulletStomp : MonoBehaviour
     public static int max_bullets = 30;
 
 
-    private bulletSS bullets;
+    private bulletStomp bullets;
 
 
 
@@ -26,7 +26,7 @@ public class bulletStomp : MonoBehaviour
         {
             Debug.LogError("Couldn't find an object with tag 'txt_bullets_num' . ");
         }
-        bullets = gameObject.GetComponent<bulletSS>();
+        bullets = gameObject.GetComponent<bulletStomp>();
 
         // Starts empty; the on-screen counter shows 0/30 until set_bulets is called.
         Bullets = 0;

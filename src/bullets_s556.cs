@@ -5,7 +5,7 @@ public class bullets_s556 : MonoBehaviour {
 	public static int Bullets = 30; // Amount of bullets left
 	public static int max_bullets = 30; // Maximum amount of bullets
 
-	private bulletSS bullets;		// String of the amount of bullets -> txt
+	private bullets_s556 bullets;		// String of the amount of bullets -> txt
 	
 	// increase bullets 
 	public static void inc_bulets(){
@@ -22,7 +22,7 @@ public class bullets_s556 : MonoBehaviour {
 			Debug.LogError("Couldn't find an object with tag 'txt_bullets_num' . ");
 		}
 		
-		bullets = newTxtObj.GetComponent<bulletSS>();
+		bullets = newTxtObj.GetComponent<bullets_s556>();
 		
 		// Starts empty despite the field default, so a reload is needed before firing.
 		Bullets = 0;

@@ -85,7 +85,7 @@ public class trigger_script_g36c : MonoBehaviour
             }
             // Semi and round fire once per press. opalio_single_ne_pucaj_vise is cleared only in
             // OnMouseUp.
-            if (lock_script.lock_semi || lock_script.lock_round)
+            if (xm8_lock.xm8_semi || xm8_lock.xm8_round)
             {
                 if (!opalio_single_ne_pucaj_vise)
                 {
@@ -95,7 +95,7 @@ public class trigger_script_g36c : MonoBehaviour
 
             }
 
-            else if (lock_script.lock_auto || lock_script.lock_semi || lock_script.lock_round)
+            else if (xm8_lock.xm8_auto || xm8_lock.xm8_semi || xm8_lock.xm8_round)
             {
                 Pucaj();
             }
@@ -117,7 +117,7 @@ public class trigger_script_g36c : MonoBehaviour
 
         // Fires only when unlocked, after the charging handle was worked at least once, and with
         // at least one round counted.
-        if (!lock_script.lock_locked && reload_script.OnceReloaded && bulletSS.Bullets >= 1)
+        if (!xm8_lock.xm8_locked && reload_script_556.OnceReloaded && bullets_s556.Bullets >= 1)
         {
 
             anim.Play("trigger_back");
@@ -155,25 +155,25 @@ public class trigger_script_g36c : MonoBehaviour
             anim2.CrossFade("rel_panel");
 
             GameObject gg = GameObject.Find("gui_bullets");
-            bulletSS bss = (bulletSS)gg.GetComponent(typeof(bulletSS));
+            bullets_s556 bss = (bullets_s556)gg.GetComponent(typeof(bullets_s556));
             bss.dec_bulets();
         }
 
         if (!pressed)
         {
             pressed = true;
-            if (!reload_script.OnceReloaded)
+            if (!reload_script_556.OnceReloaded)
             {
                 trigger_back();
                 aud.PlayOneShot(Locked);
             }
 
-            if (!clip_script.clip)
+            if (!clip_script_556.clip)
             {
                 trigger_back();
                 aud.PlayOneShot(Locked);
             }
-            if (bulletSS.Bullets == 0)
+            if (bullets_s556.Bullets == 0)
             {
                 trigger_back();
                 aud.PlayOneShot(Locked);
@@ -196,7 +196,7 @@ public class trigger_script_g36c : MonoBehaviour
         opalio_single_ne_pucaj_vise = false;
 
 
-        if (lock_script.lock_semi || lock_script.lock_auto || lock_script.lock_round)
+        if (xm8_lock.xm8_semi || xm8_lock.xm8_auto || xm8_lock.xm8_round)
             trigger_fwd();
 
 

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class showTips : MonoBehaviour {
+	/// <summary>
+	/// Hints are shown while this is set.
+	/// </summary>
+	public static bool tipsOn = true;
+}
