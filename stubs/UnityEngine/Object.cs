@@ -68,6 +68,8 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
+		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
 		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null);

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The weapons' scenes: the objects that their scripts find by name, with their components, parents,
+// tags and the values that the engine's inspector would hold.
+public static class Scenes
+{
+	public static readonly Dictionary<string, Action> All = new Dictionary<string, Action>
+	{
+		["p226"] = () => Pistol("p226_", "p226_", typeof(p226_trigger), typeof(p226_reload_script), typeof(p226_back_trigger),
+			typeof(p226_lock_script), typeof(p226_clip_script), typeof(p226_bullets)),
+		["p238"] = () => Pistol("p238_028_", "p238_", typeof(p238_trigger), typeof(p238_reload_script), typeof(p238_back_trigger),
+			typeof(p238_lock_script), typeof(p238_clip_script), typeof(p238_bullets)),
+	};
+
+	public static void Build(string weapon)
+	{
+		All[weapon]();
+		Wire();
+	}
+
+	static void Pistol(string part, string gui, Type trigger, Type reload, Type hammer, Type safety, Type clip, Type bullets)
+	{
+		GameObject master = Gun();
+		Part(part + "trigger", master, trigger);
+		Part(part + "reload_part", master, reload);
+		Part(part + "back_trigger", master, hammer);
+		Part(part + "lock", master, safety);
+		Part(part + "clip_empty", master, clip);
+		Obj(gui + "gui_bullets", null, bullets);
+		Obj("SoundEff", null, typeof(SoundEff), typeof(AudioSource));
+	}
+
+	// The camera, the counter and the body of a firearm with its effects; returns the body.
+	static GameObject Gun()
+	{
+		Obj("Main Camera", null, typeof(Camera), typeof(shakeRotate)).tag = "MainCamera";
+		Obj("txt_bullets_num", null, typeof(Text));
+		GameObject master = Obj("MasterParent", null, typeof(Animation));
+		Obj("eff_pucaj", master, typeof(ParticleSystem));
+		Obj("Meci", master, typeof(ParticleSystem));
+		Obj("Metak11", master, typeof(SpriteRenderer));
+		Obj("Caure", master, typeof(ParticleSystem));
+		Obj("Caura11", master, typeof(SpriteRenderer));
+		return master;
+	}
+
+	static GameObject Obj(string name, GameObject parent, params Type[] components)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent?.transform;
+		foreach (Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+
+	// A part the user touches: a collider, with the animation and sound components the scripts use.
+	static GameObject Part(string name, GameObject parent, params Type[] scripts) =>
+		Obj(name, parent, new[] { typeof(BoxCollider), typeof(Animation), typeof(Animator), typeof(AudioSource) }.Concat(scripts).ToArray());
+
+	// Fills what the inspector would: each sound clip named after its field, each audio source field
+	// with a source of its own, and each object field with the scene's object of that name.
+	static void Wire()
+	{
+		foreach (MonoBehaviour mb in Engine.Objects.ToList().SelectMany(o => o.GetComponents<MonoBehaviour>()))
+			foreach (FieldInfo f in mb.GetType().GetFields().Where(f => f.GetValue(mb) == null))
+			{
+				if (f.FieldType == typeof(AudioClip))
+					f.SetValue(mb, new AudioClip(f.Name));
+				else if (f.FieldType == typeof(AudioSource))
+					f.SetValue(mb, Obj(f.Name, mb.gameObject, typeof(AudioSource)).GetComponent<AudioSource>());
+				else if (f.FieldType == typeof(GameObject))
+					f.SetValue(mb, Engine.Objects.FirstOrDefault(o => o.name == f.Name));
+			}
+	}
+}
