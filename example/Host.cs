@@ -150,8 +150,9 @@ public static class Host
 		int.TryParse(s, out int i) ? i : float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : s;
 
 	static Dictionary<string, string> Statics() =>
-		watched.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public).Where(f => !f.IsLiteral))
-			.ToDictionary(f => f.DeclaringType.Name + "." + f.Name, f => Format(f.GetValue(null)));
+		watched.SelectMany(t => t.GetMembers(BindingFlags.Static | BindingFlags.Public))
+			.Where(m => m is FieldInfo f && !f.IsLiteral || m is PropertyInfo)
+			.ToDictionary(m => m.DeclaringType.Name + "." + m.Name, m => Format(m is FieldInfo f ? f.GetValue(null) : ((PropertyInfo)m).GetValue(null)));
 
 	static string Format(object v) => v is float f ? f.ToString("0.###", CultureInfo.InvariantCulture) : v?.ToString() ?? "null";
 
@@ -163,8 +164,8 @@ public static class Host
 			parts.Add($"renderer {(r.enabled ? "on" : "off")}" + (r is SpriteRenderer s ? " " + s.color : ""));
 		if (go.GetComponent<Text>() is Text text)
 			parts.Add($"text \"{text.text}\"");
-		if (go.GetComponent<Animation>()?.lastPlayed is string clip)
-			parts.Add("animation " + clip);
+		if (go.GetComponent<Animation>() is Animation a && a.lastPlayed != null)
+			parts.Add($"animation {a.lastPlayed} (speed {Format(a[a.lastPlayed].speed)})");
 		if (go.GetComponent<Animator>()?.lastState is string state)
 			parts.Add("animator " + state);
 		if (go.GetComponent<AudioSource>()?.played is List<AudioClip> sounds && sounds.Count > 0)

@@ -17,6 +17,14 @@ if (args.Length == 0 || !Scenes.All.ContainsKey(args[0]))
 }
 Host.Load(args[0]);
 Console.WriteLine(args[0] + " loaded, counter: " + GameObject.Find("txt_bullets_num")?.GetComponent<UnityEngine.UI.Text>().text);
-foreach (string step in args.Skip(1))
-	Console.WriteLine(Host.Play(step));
+try
+{
+	foreach (string step in args.Skip(1))
+		Console.WriteLine(Host.Play(step));
+}
+catch (ArgumentException e)
+{
+	Console.WriteLine(e.Message);
+	return 1;
+}
 return 0;

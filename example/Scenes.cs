@@ -15,6 +15,32 @@ public static class Scenes
 			typeof(p226_lock_script), typeof(p226_clip_script), typeof(p226_bullets)),
 		["p238"] = () => Pistol("p238_028_", "p238_", typeof(p238_trigger), typeof(p238_reload_script), typeof(p238_back_trigger),
 			typeof(p238_lock_script), typeof(p238_clip_script), typeof(p238_bullets)),
+		["sig556"] = () => Rifle(typeof(trigger_script_556), typeof(reload_script_556), typeof(clip_script_556), typeof(lock_script_556), typeof(bullets_s556)),
+		["m40"] = () =>
+		{
+			GameObject m = Rifle(typeof(trigger_script_m40), typeof(reload_script_m40), typeof(clip_script_m40), typeof(lock_script_556), typeof(bullets_m40));
+			Obj("rel_panel", m, typeof(Animation));
+			Obj("clip_button", m, typeof(Animation));
+			Part("Drska_Levo", m, typeof(gunstock));
+		},
+		["tommy"] = () => Rifle(typeof(trigger_script_tomp), typeof(reload_script_tomp), typeof(clip_script_tomp), null, typeof(bulletStomp)),
+		["g36c"] = () =>
+		{
+			GameObject m = Rifle(typeof(trigger_script_g36c), typeof(reload_script_556), typeof(clip_script_556), null, typeof(bullets_s556));
+			Obj("rel_panel", m, typeof(Animation));
+			Part("xm8_027_lock", m, typeof(xm8_lock));
+		},
+		["xm8"] = () =>
+		{
+			GameObject m = Gun();
+			Part("xm8_027_trigger", m, typeof(xm8_trigger));
+			Part("xm8_027_reload_part", m, typeof(xm8_reload_script));
+			Part("xm8_027_clip_button", m, typeof(xm8_clip_button));
+			Obj("xm8_027_clip_full", m, typeof(Animation), typeof(AudioSource));
+			Part("xm8_027_lock", m, typeof(xm8_lock));
+			Part("xm8_027_gunstock", m, typeof(xm8_gunstock));
+			Obj("xm8_gui_bullets", null, typeof(xm8_bullets));
+		},
 	};
 
 	public static void Build(string weapon)
@@ -33,6 +59,18 @@ public static class Scenes
 		Part(part + "clip_empty", master, clip);
 		Obj(gui + "gui_bullets", null, bullets);
 		Obj("SoundEff", null, typeof(SoundEff), typeof(AudioSource));
+	}
+
+	static GameObject Rifle(Type trigger, Type reload, Type clip, Type safety, Type bullets)
+	{
+		GameObject master = Gun();
+		Part("trigger", master, trigger);
+		Part("rel_button", master, reload);
+		Part("clip_full", master, clip);
+		if (safety != null)
+			Part("lock", master, safety);
+		Obj("gui_bullets", null, bullets);
+		return master;
 	}
 
 	// The camera, the counter and the body of a firearm with its effects; returns the body.

@@ -263,5 +263,6 @@ public class trigger_script_g36c : MonoBehaviour
     GameObject CauraEff;
     GameObject DummyShell;
 
-    public static int P;
+    // Shots since the last advert: clip_script_556 reads and resets trigger_script_556.P.
+    public static int P { get { return trigger_script_556.P; } set { trigger_script_556.P = value; } }
 }

@@ -27,6 +27,12 @@ static class Play
 	public static List<string> Sounds(string name) =>
 		GameObject.Find(name).GetComponent<AudioSource>().played.Select(c => c?.name).ToList();
 
-	public static object Static(string type, string field) =>
-		typeof(guncontrol).Assembly.GetType(type).GetField(field).GetValue(null);
+	public static IEnumerable<System.Type> Scripts(string name) =>
+		GameObject.Find(name).GetComponents<MonoBehaviour>().Select(b => b.GetType());
+
+	public static object Static(string type, string member)
+	{
+		System.Type t = typeof(guncontrol).Assembly.GetType(type);
+		return t.GetField(member)?.GetValue(null) ?? t.GetProperty(member).GetValue(null);
+	}
 }
