@@ -132,6 +132,8 @@ public static class Host
 		do
 			Engine.Frame();
 		while (Engine.frameCount < end && (Engine.Busy || !untilIdle));
+		if (untilIdle)
+			Engine.Frame(); // shows what the last coroutine changed
 	}
 
 	static GameObject Object(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);

@@ -41,6 +41,7 @@ public static class Scenes
 			Part("xm8_027_gunstock", m, typeof(xm8_gunstock));
 			Obj("xm8_gui_bullets", null, typeof(xm8_bullets));
 		},
+		["revolver"] = Revolver,
 	};
 
 	public static void Build(string weapon)
@@ -59,6 +60,37 @@ public static class Scenes
 		Part(part + "clip_empty", master, clip);
 		Obj(gui + "gui_bullets", null, bullets);
 		Obj("SoundEff", null, typeof(SoundEff), typeof(AudioSource));
+	}
+
+	static void Revolver()
+	{
+		Obj("Main Camera", null, typeof(Camera), typeof(shakeRotate)).tag = "MainCamera";
+		Obj("txt_bullets_num", null, typeof(Text));
+		GameObject body = Obj("Revolver", null, typeof(Animation));
+		Obj("eff_pucaj", body, typeof(ParticleSystem));
+		Obj("trigger", body, typeof(SW_629_eff));
+		GameObject chamber = Part("chamber", body, typeof(chamber3d));
+		GameObject cylinder = Obj("cylinder", chamber, typeof(Spinning));
+		foreach (string sprite in new[] { "metak", "buletUsed", "bullet", "shell" })
+			for (int i = 1; i <= 6; i++)
+				Obj(sprite + i, cylinder, typeof(SpriteRenderer));
+		guncontrol gun = Obj("gun", body, typeof(guncontrol), typeof(AudioSource)).GetComponent<guncontrol>();
+		gun.bulletnumberInt = 6;
+		gun.GlavniGO = body;
+		lockSC latch = Part("otvarac", body, typeof(lockSC)).GetComponent<lockSC>();
+		latch.lockRotate = true;
+		latch.chamberObj = chamber;
+		Part("Oroz", body, typeof(backtriger));
+		GameObject okidac = Part("okidac", body, typeof(trigerscript));
+		okidac.GetComponent<trigerscript>().triggerObj = okidac;
+		Obj("Indicator", body, typeof(SpriteRenderer));
+		Obj("CockInd", body);
+		Obj("EmptObj", body);
+		Part("metak", null, typeof(DragObjRev)).GetComponent<DragObjRev>().single = true;
+		Part("moon", null, typeof(DragObjRev)).GetComponent<DragObjRev>().moon = true;
+		Obj("Clip moon_0", null, typeof(Animation));
+		Obj("metakdummy", null, typeof(Animation));
+		Obj("Cev", body, typeof(BoxCollider)).tag = "cev";
 	}
 
 	static GameObject Rifle(Type trigger, Type reload, Type clip, Type safety, Type bullets)

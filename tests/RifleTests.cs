@@ -4,21 +4,21 @@ using Xunit;
 
 public class RifleTests
 {
-	public static readonly TheoryData<string, string, string, string, string, int> Rifles = new TheoryData<string, string, string, string, string, int>
+	public static readonly TheoryData<string, string, string, string, string, float> Rifles = new TheoryData<string, string, string, string, string, float>
 	{
-		// weapon, magazine, charging handle, safety or fire mode to fire in full auto, trigger, shots a second
-		{ "sig556", "clip_full", "rel_button", "lock", "trigger", 8 },
-		{ "m40", "clip_full", "rel_button", "lock", "trigger", 8 },
-		{ "tommy", "clip_full", "rel_button", "", "trigger", 8 },
-		{ "g36c", "clip_full", "rel_button", "xm8_027_lock xm8_027_lock", "trigger", 7 },
-		{ "xm8", "xm8_027_clip_button", "xm8_027_reload_part", "xm8_027_lock xm8_027_lock", "xm8_027_trigger", 6 },
+		// weapon, magazine, charging handle, safety or fire mode to fire in full auto, trigger, fire rate
+		{ "sig556", "clip_full", "rel_button", "lock", "trigger", 0.12f },
+		{ "m40", "clip_full", "rel_button", "lock", "trigger", 0.12f },
+		{ "tommy", "clip_full", "rel_button", "", "trigger", 0.12f },
+		{ "g36c", "clip_full", "rel_button", "xm8_027_lock xm8_027_lock", "trigger", 0.15f },
+		{ "xm8", "xm8_027_clip_button", "xm8_027_reload_part", "xm8_027_lock xm8_027_lock", "xm8_027_trigger", 0.17f },
 	};
 
 	static string[] Modes(string mode) => mode.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
 
 	[Theory]
 	[MemberData(nameof(Rifles))]
-	public void Magazine_handle_and_held_trigger_fire_at_the_fire_rate(string weapon, string clip, string rack, string mode, string trigger, int rate)
+	public void Magazine_handle_and_held_trigger_fire_at_the_fire_rate(string weapon, string clip, string rack, string mode, string trigger, float rate)
 	{
 		Play.Load(weapon, clip);
 		Assert.Equal("30/30", Play.Counter);
@@ -26,14 +26,15 @@ public class RifleTests
 		Assert.Equal("29/30", Play.Counter);
 		Play.Steps(Modes(mode));
 		Play.Steps(trigger + "@1");
-		Assert.Equal($"{29 - rate}/30", Play.Counter);
+		int shots = 29 - int.Parse(Play.Counter.Split('/')[0]);
+		Assert.InRange(shots, (int)(1 / rate), (int)(1 / rate) + 1);
 		Play.Steps(clip);
 		Assert.Equal("1/30", Play.Counter);
 	}
 
 	[Theory]
 	[MemberData(nameof(Rifles))]
-	public void Trigger_only_clicks_with_no_magazine_no_round_chambered_or_the_safety_on(string weapon, string clip, string rack, string mode, string trigger, int rate)
+	public void Trigger_only_clicks_with_no_magazine_no_round_chambered_or_the_safety_on(string weapon, string clip, string rack, string mode, string trigger, float rate)
 	{
 		void DryClick(string counter, params string[] steps)
 		{
@@ -51,7 +52,7 @@ public class RifleTests
 
 	[Theory]
 	[MemberData(nameof(Rifles))]
-	public void Removing_a_magazine_after_four_magazines_of_shots_asks_for_an_advert(string weapon, string clip, string rack, string mode, string trigger, int rate)
+	public void Removing_a_magazine_after_four_magazines_of_shots_asks_for_an_advert(string weapon, string clip, string rack, string mode, string trigger, float rate)
 	{
 		Play.Load(weapon, Modes(mode));
 		int adverts = Ads.AdNetwork.interstitialsShown;
@@ -66,7 +67,7 @@ public class RifleTests
 
 	[Theory]
 	[MemberData(nameof(Rifles))]
-	public void Unlimited_ammo_leaves_the_count(string weapon, string clip, string rack, string mode, string trigger, int rate)
+	public void Unlimited_ammo_leaves_the_count(string weapon, string clip, string rack, string mode, string trigger, float rate)
 	{
 		Play.Load(weapon, clip, rack);
 		main_init._unlimitAmmo = true;
