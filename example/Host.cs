@@ -15,7 +15,7 @@ public static class Host
 	static Type[] watched = new Type[0];
 
 	// Loads WEAPON's scene as on a fresh start of the game: the scripts' static fields as at launch.
-	public static void Load(string weapon)
+	public static void Load(string weapon, bool unlimitedAmmo = false)
 	{
 		var statics = Scripts.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			.Where(f => !f.IsLiteral && !f.IsInitOnly);
@@ -27,6 +27,7 @@ public static class Host
 		}
 		foreach (var f in launch)
 			f.Key.SetValue(null, f.Value);
+		main_init._unlimitAmmo = unlimitedAmmo; // the game's setting of unlimited ammunition
 		Engine.BeginScene();
 		Scenes.Build(weapon);
 		Engine.EndScene();

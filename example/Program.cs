@@ -2,10 +2,13 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-// dotnet run --project example -- WEAPON STEP...
+// dotnet run --project example -- [--unlimited-ammo] WEAPON STEP...
+bool unlimited = args.FirstOrDefault() == "--unlimited-ammo";
+if (unlimited)
+	args = args.Skip(1).ToArray();
 if (args.Length == 0 || !Scenes.All.ContainsKey(args[0]))
 {
-	Console.WriteLine("usage: dotnet run --project example -- WEAPON STEP...");
+	Console.WriteLine("usage: dotnet run --project example -- [--unlimited-ammo] WEAPON STEP...");
 	Console.WriteLine("steps: NAME (tap), NAME@S (hold), NAME>TARGET (drag), NAME.Method[:arg], wait:S, ?NAME, swipe:X1,Y1:X2,Y2, scroll:D");
 	foreach (string weapon in Scenes.All.Keys)
 	{
@@ -15,7 +18,7 @@ if (args.Length == 0 || !Scenes.All.ContainsKey(args[0]))
 	}
 	return args.Length == 0 ? 0 : 1;
 }
-Host.Load(args[0]);
+Host.Load(args[0], unlimited);
 Console.WriteLine(args[0] + " loaded, counter: " + GameObject.Find("txt_bullets_num")?.GetComponent<UnityEngine.UI.Text>().text);
 try
 {

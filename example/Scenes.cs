@@ -42,6 +42,18 @@ public static class Scenes
 			Obj("xm8_gui_bullets", null, typeof(xm8_bullets));
 		},
 		["revolver"] = Revolver,
+		["flare"] = () =>
+		{
+			GameObject m = Gun();
+			Obj("Cev", m, typeof(Animation), typeof(Animator), typeof(BoxCollider)).tag = "cev";
+			Part("Otvarac", m, typeof(barrelS));
+			Part("Granata", null, typeof(DragObject)).GetComponent<DragObject>().FlarePistol = true;
+			Obj("gPart", m, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().enabled = false;
+			Part("Oroz", m, typeof(orozS));
+			Obj("Smoke", m, typeof(ParticleSystem));
+			Part("trigger", m, typeof(triggerS));
+			Obj("Ring", m, typeof(swingRing));
+		},
 	};
 
 	public static void Build(string weapon)
