@@ -54,6 +54,7 @@ public static class Scenes
 			Part("trigger", m, typeof(triggerS));
 			Obj("Ring", m, typeof(swingRing));
 		},
+		["musket"] = Musket,
 	};
 
 	public static void Build(string weapon)
@@ -76,8 +77,7 @@ public static class Scenes
 
 	static void Revolver()
 	{
-		Obj("Main Camera", null, typeof(Camera), typeof(shakeRotate)).tag = "MainCamera";
-		Obj("txt_bullets_num", null, typeof(Text));
+		Screen();
 		GameObject body = Obj("Revolver", null, typeof(Animation));
 		Obj("eff_pucaj", body, typeof(ParticleSystem));
 		Obj("trigger", body, typeof(SW_629_eff));
@@ -105,6 +105,28 @@ public static class Scenes
 		Obj("Cev", body, typeof(BoxCollider)).tag = "cev";
 	}
 
+	static void Musket()
+	{
+		Screen();
+		GameObject telo = Obj("Telo", null);
+		Part("Puska", telo, typeof(rifleRotate));
+		Obj("Usta", telo, typeof(BoxCollider)).tag = "cev";
+		Obj("Pan", telo, typeof(BoxCollider)).tag = "cap";
+		Part("Sipka", telo, typeof(sipkaFlint));
+		Part("OrozFlint", telo, typeof(orozFlint));
+		Obj("Tips", null, typeof(showTips));
+		Obj("GO_To_Transform", null);
+		var hints = new List<string>();
+		foreach (GameObject go in new[] { Part("Barut", null, typeof(DragBarut)), Part("Zrno", null, typeof(DragBall), typeof(SpriteRenderer)), Part("Kapisla", null, typeof(DragCap)) })
+			foreach (FieldInfo f in go.GetComponents<MonoBehaviour>()[0].GetType().GetFields().Where(f => f.FieldType == typeof(Vector2) && f.Name.StartsWith("help")))
+			{
+				// Each hint has a place of its own, so the marker tells which step is missing.
+				if (!hints.Contains(f.Name))
+					hints.Add(f.Name);
+				f.SetValue(go.GetComponents<MonoBehaviour>()[0], new Vector2(hints.IndexOf(f.Name) + 1, 1));
+			}
+	}
+
 	static GameObject Rifle(Type trigger, Type reload, Type clip, Type safety, Type bullets)
 	{
 		GameObject master = Gun();
@@ -117,11 +139,10 @@ public static class Scenes
 		return master;
 	}
 
-	// The camera, the counter and the body of a firearm with its effects; returns the body.
+	// The screen and the body of a firearm with its effects; returns the body.
 	static GameObject Gun()
 	{
-		Obj("Main Camera", null, typeof(Camera), typeof(shakeRotate)).tag = "MainCamera";
-		Obj("txt_bullets_num", null, typeof(Text));
+		Screen();
 		GameObject master = Obj("MasterParent", null, typeof(Animation));
 		Obj("eff_pucaj", master, typeof(ParticleSystem));
 		Obj("Meci", master, typeof(ParticleSystem));
@@ -129,6 +150,13 @@ public static class Scenes
 		Obj("Caure", master, typeof(ParticleSystem));
 		Obj("Caura11", master, typeof(SpriteRenderer));
 		return master;
+	}
+
+	// The camera, which shakes, and the round counter.
+	static void Screen()
+	{
+		Obj("Main Camera", null, typeof(Camera), typeof(shakeRotate)).tag = "MainCamera";
+		Obj("txt_bullets_num", null, typeof(Text));
 	}
 
 	static GameObject Obj(string name, GameObject parent, params Type[] components)
