@@ -165,6 +165,8 @@ public static class Host
 		var parts = new List<string> { $"  {go.name}: active {go.activeInHierarchy}, position {t.localPosition}, angles {t.localEulerAngles}, scale {t.localScale}" };
 		if (go.GetComponent<Renderer>() is Renderer r)
 			parts.Add($"renderer {(r.enabled ? "on" : "off")}" + (r is SpriteRenderer s ? " " + s.color : ""));
+		if (go.GetComponent<Camera>() is Camera camera)
+			parts.Add("size " + Format(camera.orthographicSize));
 		if (go.GetComponent<Text>() is Text text)
 			parts.Add($"text \"{text.text}\"");
 		if (go.GetComponent<Animation>() is Animation a && a.lastPlayed != null)

@@ -55,6 +55,53 @@ public static class Scenes
 			Obj("Ring", m, typeof(swingRing));
 		},
 		["musket"] = Musket,
+		["shotgun"] = () =>
+		{
+			Screen();
+			Part("Granata", null, typeof(DragObject)).GetComponent<DragObject>().leverAction = true;
+			Obj("LoadingGate1", null, typeof(Animator));
+			Obj("gui_bullets", null, typeof(bulletsNo));
+			Part("gizmo", null, typeof(gizmoShotgun));
+			Obj("Cev", null, typeof(BoxCollider)).tag = "cev";
+		},
+		["spas"] = () =>
+		{
+			Screen();
+			Obj("gui_bullets", null, typeof(spas_bullets));
+			Part("sp_010_reload_part_left", null, typeof(sp_reload_left_script));
+		},
+		["vulcan"] = () =>
+		{
+			Screen();
+			Obj("gui_bullets", null, typeof(bullets_vul));
+			Obj("Cylindar", null, typeof(vulcan_cyl), typeof(AudioSource));
+		},
+		["capball"] = () =>
+		{
+			Screen();
+			GameObject bullet = Part("bullet", null, typeof(bullet_in_f));
+			bullet.SetActive(false);
+			((GameObject)UnityEngine.Object.Instantiate(bullet, Vector3.zero, Quaternion.identity)).SetActive(true);
+			Part("rod", null, typeof(rod_f));
+			Part("backtrigger", null, typeof(backtrigger_f));
+		},
+		["m203"] = () =>
+		{
+			Screen();
+			Part("Drska_Levo", null, typeof(gunstock)).GetComponent<gunstock>().m203 = true;
+		},
+		["menu"] = () =>
+		{
+			Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+			Obj("_LNG", null, typeof(TextManager));
+			GameObject menu = Obj("Menu", null);
+			foreach (string key in new[] { "PLAY", "SETTINGS", "UNLIMITED_AMMO" })
+				Obj("txt_" + key, menu, typeof(Text), typeof(tx_LOC)).GetComponent<Text>().text = key;
+			Obj("Swipe", null, typeof(_swipe));
+			Obj("Logo", null, typeof(_rotate));
+			Obj("cev", null, typeof(cev));
+			Obj("gunshake", null, typeof(Animator), typeof(gunshake));
+		},
 	};
 
 	public static void Build(string weapon)
