@@ -139,7 +139,7 @@ public class trigger_script_g36c : MonoBehaviour
             aud.Play();
             StartCoroutine(Shells());
 
-            // Static shot counter, reset only in Start.
+            // Shot counter, which clip_script_556 reads and resets for the advert.
             P++;
 
 
