@@ -165,13 +165,16 @@ public static class Scenes
 		Obj("GO_To_Transform", null);
 		var hints = new List<string>();
 		foreach (GameObject go in new[] { Part("Barut", null, typeof(DragBarut)), Part("Zrno", null, typeof(DragBall), typeof(SpriteRenderer)), Part("Kapisla", null, typeof(DragCap)) })
-			foreach (FieldInfo f in go.GetComponents<MonoBehaviour>()[0].GetType().GetFields().Where(f => f.FieldType == typeof(Vector2) && f.Name.StartsWith("help")))
+		{
+			MonoBehaviour script = go.GetComponents<MonoBehaviour>()[0];
+			foreach (FieldInfo f in script.GetType().GetFields().Where(f => f.FieldType == typeof(Vector2) && f.Name.StartsWith("help")))
 			{
 				// Each hint has a place of its own, so the marker tells which step is missing.
 				if (!hints.Contains(f.Name))
 					hints.Add(f.Name);
-				f.SetValue(go.GetComponents<MonoBehaviour>()[0], new Vector2(hints.IndexOf(f.Name) + 1, 1));
+				f.SetValue(script, new Vector2(hints.IndexOf(f.Name) + 1, 1));
 			}
+		}
 	}
 
 	static GameObject Rifle(Type trigger, Type reload, Type clip, Type safety, Type bullets)

@@ -108,9 +108,7 @@ namespace UnityEngine
 				return false;
 			try
 			{
-				object result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
-				if (result is System.Collections.IEnumerator routine)
-					Start(new Coroutine(mb, null, routine));
+				m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
 			}
 			catch (TargetInvocationException e)
 			{

@@ -68,7 +68,6 @@ namespace UnityEngine
 		internal int afterFrame = int.MaxValue;
 		internal double atTime = double.MaxValue;
 		internal int endOfFrame = int.MaxValue;
-		Coroutine inner;
 
 		internal Coroutine(MonoBehaviour owner, string name, IEnumerator routine)
 		{
@@ -79,14 +78,13 @@ namespace UnityEngine
 
 		internal bool Due(bool endPhase) =>
 			!done && (endPhase ? endOfFrame <= Engine.frameCount
-				: Engine.frameCount > afterFrame || Engine.Now + 1e-6 >= atTime || (inner != null && inner.done));
+				: Engine.frameCount > afterFrame || Engine.Now + 1e-6 >= atTime);
 
 		// Runs the routine up to its next yield and notes what it waits for.
 		internal void Step()
 		{
 			afterFrame = endOfFrame = int.MaxValue;
 			atTime = double.MaxValue;
-			inner = null;
 			bool more;
 			try { more = routine.MoveNext(); }
 			catch (System.Exception e) { Debug.LogError(e); more = false; }
@@ -95,7 +93,6 @@ namespace UnityEngine
 			{
 				case WaitForSeconds w: atTime = Engine.Now + w.seconds; break;
 				case WaitForEndOfFrame _: endOfFrame = Engine.inEndPhase || !Engine.inFrame ? Engine.frameCount + 1 : Engine.frameCount; break;
-				case Coroutine c: inner = c; break;
 				default: afterFrame = Engine.frameCount; break;
 			}
 		}

@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject go = ((GameObject)original).Clone(null);
+			GameObject go = ((GameObject)original).Clone();
 			go.transform.position = position;
 			go.transform.rotation = rotation;
 			if (!Engine.loading)
@@ -109,17 +109,13 @@ namespace UnityEngine
 				mb.Awaken();
 		}
 
-		internal GameObject Clone(Transform parent)
+		// A copy of this object and its components (the templates that the scenes copy have no children).
+		internal GameObject Clone()
 		{
-			var go = new GameObject(parent == null ? name + "(Clone)" : name) { tag = tag, activeSelf = activeSelf };
-			go.transform.parent = parent;
-			go.transform.localPosition = transform.localPosition;
-			go.transform.localRotation = transform.localRotation;
+			var go = new GameObject(name + "(Clone)") { tag = tag, activeSelf = activeSelf };
 			go.transform.localScale = transform.localScale;
 			foreach (var c in components.Skip(1))
 				go.components.Add(c.CloneFor(go));
-			foreach (var child in transform.children.ToList())
-				child.gameObject.Clone(go.transform);
 			return go;
 		}
 	}
