@@ -111,6 +111,13 @@ public class OtherWeaponTests
 	}
 
 	[Fact]
+	public void Gunshake_event_returns_the_gun_to_its_idle_state()
+	{
+		Play.Load("menu", "gunshake.gunshakewait");
+		Assert.Equal("iddlegun", Part<Animator>("gunshake").lastState);
+	}
+
+	[Fact]
 	public void Logo_is_mirrored_back_and_forth()
 	{
 		Play.Load("menu", "wait:20");

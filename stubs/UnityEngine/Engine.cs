@@ -92,7 +92,8 @@ namespace UnityEngine
 			return c;
 		}
 
-		// Calls a method of that name, of any access, on each behaviour of the object; false when none has it.
+		// Calls a method of that name, of any access, on each behaviour of the object (one that returns an
+		// IEnumerator runs as that behaviour's coroutine); false when none has it.
 		public static bool Send(GameObject go, string methodName, object value = null)
 		{
 			bool found = false;
@@ -108,7 +109,9 @@ namespace UnityEngine
 				return false;
 			try
 			{
-				m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
+				object result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
+				if (result is System.Collections.IEnumerator routine)
+					Start(new Coroutine(mb, null, routine));
 			}
 			catch (TargetInvocationException e)
 			{
