@@ -41,7 +41,7 @@ public class DragBall : MonoBehaviour {
         prstDole = false;
     }
 
-    void OnMousePress()
+    void OnMouseDown()
     {
         GetComponent<Animator>().enabled = false;
         prstDole = true;

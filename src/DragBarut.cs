@@ -33,7 +33,7 @@ public class DragBarut : MonoBehaviour {
         GetComponent<Animation>().Play("barutIdle");
     }
 
-    void OnMousePress()
+    void OnMouseDown()
     {
         GetComponent<Animator>().enabled = false;
         prstDole = true;
@@ -349,10 +349,10 @@ public class DragBarut : MonoBehaviour {
                 { StopCoroutine("NeedHelp"); }
                 Debug.Log("poz kapisle");
             }
-            else if (powdered && DragBall.zrnoIn && DragCap.capOn && sipkaFlint.rodRammed)
+            else if (rifleRotate.musketRot && powdered && DragBall.zrnoIn && DragCap.capOn && sipkaFlint.rodRammed)
             {
-                // Once fully loaded and capped, the hint is started without checking for an
-                // existing marker, so a second one can appear.
+                // Once fully loaded and capped with the rifle rotated, the hint is started without
+                // checking for an existing marker, so a second one can appear.
                 StartCoroutine("NeedHelp");
             }
             else

@@ -70,7 +70,7 @@ public class DragCap : MonoBehaviour	{
 		GetComponent<Animator> ().Play ("capIdle");
 	}
 
-	void OnMousePress()
+	void OnMouseDown()
 	{
 		// The Animator is turned off so it cannot overwrite the transform while the cap follows
 		// the pointer.

@@ -69,7 +69,7 @@ public class DragObject : MonoBehaviour	{
 	{	
 		prstDole = false;
 	}
-	void OnMousePress()
+	void OnMouseDown()
 	{
 		// The Animator is left running once a round is in, so the loaded pose is not frozen.
 		if (!grIn) {

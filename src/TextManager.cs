@@ -82,6 +82,8 @@ public class TextManager: MonoBehaviour {
 				textTable.Add(msgid, msgstr);
 				msgstr = null; 
 				msgid = null;
+			} else if (msgid == null) {
+				// a blank or comment line outside an entry
 			} else if (msgstr == null) {
 				//continuous line
 				msgstr = str;
@@ -93,6 +95,8 @@ public class TextManager: MonoBehaviour {
                 textTable.Add(fullKey, msgstr);
 			}
 		}
+		if (msgid != null && msgstr != null)
+			textTable.Add(msgid, msgstr);
         
         tx_LOC[] res = (tx_LOC[]) GameObject.FindObjectsOfType (typeof(tx_LOC));
         foreach (tx_LOC t in res) {

@@ -51,7 +51,7 @@ public class barrelS : MonoBehaviour
 
         if (barOpened == true)
         {
-            otvA.Play("otvZatv");
+            otvA.Play("otvOtv");
         }
         else
         {
@@ -326,7 +326,7 @@ public class barrelS : MonoBehaviour
                 StartCoroutine("Shake2");
                 StartCoroutine("ZatvoriOtv");
 
-                sr2.PlayOneShot(barOpen);
+                sr2.PlayOneShot(barClosed);
 
                 // The flag is cleared only after the close effects are started, so the next tap
                 // opens the barrel again.

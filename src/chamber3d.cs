@@ -53,10 +53,11 @@ public class chamber3d : MonoBehaviour
         if (lockSC.locktrig == false)
         {
 
-            // A second tap while the spin runs turns spinTap off, and the loop breaks on its next
-            // pass.
+            // A second tap while the spin runs turns spinTap off. Each tap stops the running spin,
+            // and the new one breaks at once when spinTap is off.
             spinTap = !spinTap;
 
+            StopCoroutine("dragbarell");
             StartCoroutine("dragbarell");
         }
 

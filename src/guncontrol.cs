@@ -383,8 +383,8 @@ public class guncontrol : MonoBehaviour
 						vibrate2();
 				} else {
 					// An occupied chamber is skipped by turning another 60 and recursing, so one
-					// load call moves on to the next empty chamber. If every chamber is non-zero,
-					// the recursion runs from 360 back to 60 with no stop.
+					// load call moves on to the next empty chamber. metakwait starts no load when
+					// every chamber is non-zero, so the recursion always finds one.
 					metakid = metakid + 60;
 						ugao();
 						Debug.Log ("1 metak ++");
@@ -682,6 +682,8 @@ public class guncontrol : MonoBehaviour
 	/// </summary>
 	IEnumerator metakwait() {
 		yield return null;
+		if (metakint >= bulletnumber)
+			yield break;
 
 		// With 5 rounds the cylinder wraps after chamber 5 (300). With 6 it wraps only past 300,
 		// so chamber 6 can still be reached. Any other bulletnumber loads nothing.

@@ -88,20 +88,15 @@ public class gunstock : MonoBehaviour {
 
         if (m203)
         {
-            // The exact float test stops all zooming while the size equals 2 or 4. MoveTowards can
-            // land exactly on minOrtho (2), which then holds the zoom there.
-            if (Camera.main.orthographicSize != 2 && Camera.main.orthographicSize != 4)
-            {
-                float scroll = Input.GetAxis("Mouse ScrollWheel");
-                // Scrolling up shrinks the orthographic size, which zooms in. The target is kept
-                // within 2 to 10.
-                targetOrtho -= scroll * zoomSpeed;
-                targetOrtho = Mathf.Clamp(targetOrtho, minOrtho, maxOrtho);
+            float scroll = Input.GetAxis("Mouse ScrollWheel");
+            // Scrolling up shrinks the orthographic size, which zooms in. The target is kept
+            // within 2 to 10.
+            targetOrtho -= scroll * zoomSpeed;
+            targetOrtho = Mathf.Clamp(targetOrtho, minOrtho, maxOrtho);
 
-                // Moves at most smoothSpeed units per second. At 2, going from 5 to 3.7 takes
-                // 0.65s.
-                Camera.main.orthographicSize = Mathf.MoveTowards(Camera.main.orthographicSize, targetOrtho, smoothSpeed * Time.deltaTime);
-            }
+            // Moves at most smoothSpeed units per second. At 2, going from 5 to 3.7 takes
+            // 0.65s.
+            Camera.main.orthographicSize = Mathf.MoveTowards(Camera.main.orthographicSize, targetOrtho, smoothSpeed * Time.deltaTime);
         }
     }
 

@@ -110,8 +110,8 @@ public class p226_trigger : MonoBehaviour
 		}
 		#endregion
 		// Only the first press after release plays the dry click, so holding the button does not
-		// repeat it.
-		if(pressed == false)
+		// repeat it; a press that fired (p226_click) plays none.
+		if(pressed == false && p226_click == false)
 		{
 		 pressed = true;
 		#region ne mogu pucati brava

@@ -116,9 +116,9 @@ public class p238_trigger : MonoBehaviour {
 			}
 
 
-			// Dry-fire clicks play only once per press, since pressed clears only on release. Each
-			// failing condition adds one more click.
-			if (!pressed) {
+			// Dry-fire clicks play only once per press, since pressed clears only on release, and
+			// not on a press that fired (p238_click). Each failing condition adds one more click.
+			if (!pressed && !p238_click) {
 				pressed = true;
 				if (!p238_reload_script.p238_OnceReloaded) {
 					trigger_back ();

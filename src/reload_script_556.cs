@@ -120,7 +120,7 @@ public class reload_script_556 : MonoBehaviour
             reloaded = false;
             OnceReloaded = true;
         }
-        if (OnceReloaded)
+        else if (OnceReloaded)
         {
             rel_part_fwd();
             aud.PlayOneShot(Gun_Reload_Fwd);

@@ -136,8 +136,7 @@ public class reload_script_m40 : MonoBehaviour {
         shakeRotate.rotate = 0f;
 		
 		
-		// Sets OnceReloaded, so the block below also runs on the same release. The forward
-		// animation restarts and its sound plays a second time.
+		// Sets OnceReloaded for the triggers; the block below is for a release without a rack.
 		if(reloaded == true){
 			rel_part_fwd();
 			rel_panel_fwd();
@@ -146,8 +145,8 @@ public class reload_script_m40 : MonoBehaviour {
 			OnceReloaded = true;
 		}
 		
-		// Runs on every release once the gun has been racked, even without a rack in this press.
-		if (OnceReloaded == true){
+		// Runs on a release without a rack in this press once the gun has been racked.
+		else if (OnceReloaded == true){
 			rel_part_fwd();
 			rel_panel_fwd();
 			aud.PlayOneShot(Gun_Reload_Fwd);

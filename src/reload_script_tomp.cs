@@ -110,8 +110,7 @@ public class reload_script_tomp : MonoBehaviour {
         shakeRotate.rotateFloat = 0.12f;
         shakeRotate.rotate = 0f;
         DummyBullet.GetComponent<SpriteRenderer>().enabled = false;
-        // Sets OnceReloaded, so the next block also runs on this release. The forward animation
-        // restarts and its sound plays twice.
+        // Sets OnceReloaded for the trigger; the next block is for a release without a rack.
         if (reloaded == true)
         {
             rel_part_fwd();
@@ -119,8 +118,8 @@ public class reload_script_tomp : MonoBehaviour {
             reloaded = false;
             OnceReloaded = true;
         }
-        // Runs on every release once the gun has been racked.
-        if (OnceReloaded == true)
+        // Runs on a release without a rack once the gun has been racked.
+        else if (OnceReloaded == true)
         {
             rel_part_fwd();
             aud.PlayOneShot(Gun_Reload_Fwd);

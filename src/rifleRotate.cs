@@ -137,7 +137,8 @@ public class rifleRotate : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// RainGO returns to its start pose after 0.3 s on wide screens and 0.22 s otherwise.
+	/// RainGO returns to its start pose after 0.3 s on wide screens and 0.22 s otherwise, unless the
+	/// rifle was rotated again meanwhile.
 	/// </summary>
 	IEnumerator VratiRotaciju ()
 	{
@@ -146,7 +147,8 @@ public class rifleRotate : MonoBehaviour {
 		} else {
 			yield return new WaitForSeconds(0.22f);
 		}
-		PocetnaPoz ();
+		if (!musketRot)
+			PocetnaPoz ();
 	}
 
 

@@ -34,7 +34,7 @@ public class rod_f : MonoBehaviour {
 	/// <summary>
 	/// The whole tap is ignored while bullet_in_f is animating. On the first tap filled_2 is still
 	/// false, so only rod_fill plays. filled_2 is set at the end of Wait, and from then on each tap
-	/// plays rod_fill_2.
+	/// plays rod_fill_2 once the one before has finished.
 	/// </summary>
 	void OnMouseUp () {
 		if (!(bullet_in_f.anim_run)) {		// staje u cev revolvera
@@ -48,7 +48,7 @@ public class rod_f : MonoBehaviour {
 					StartCoroutine(Wait());
 					ak.Play("rod_fill");
 				}
-				if (filled_2) {		// da se ne zloupotrebljava, da se ne moze tap-tap tipa, mora se cekati da se anim zavrsi
+				if (filled_2 && !anim_run) {		// da se ne zloupotrebljava, da se ne moze tap-tap tipa, mora se cekati da se anim zavrsi
 					ak.Play("rod_fill_2");		// animacija ulaska male
 					anim_run = true;
 					StartCoroutine(Wait2());	// start courutine i time se aktiviraju zvukovi
@@ -61,7 +61,7 @@ public class rod_f : MonoBehaviour {
 					anim_run = true;
 					StartCoroutine(Wait());
 				}
-				if (filled_2) {		// da se ne zloupotrebljava, da se ne moze tap-tap tipa, mora se cekati da se anim zavrsi
+				if (filled_2 && !anim_run) {		// da se ne zloupotrebljava, da se ne moze tap-tap tipa, mora se cekati da se anim zavrsi
 					ak.Play("rod_fill_2");		// animacija ulaska velike
 					anim_run = true;
 					StartCoroutine(Wait2());	// start courutine i time se aktiviraju zvukovi

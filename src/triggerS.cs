@@ -79,6 +79,7 @@ public class triggerS : MonoBehaviour
                 if (pressed == false)
                 {
                     pressed = true;
+                    int shots = P;
 
                     if (main_init._unlimitAmmo)
                     {
@@ -111,9 +112,9 @@ public class triggerS : MonoBehaviour
                     }
 
                     // Runs after either firing path, so a blocked shot gets the dry-fire click;
-                    // animRun keeps it silent while the unlimited-ammo shot coroutine is still
-                    // running.
-                    if ((fired == true) || (barrelS.barOpened) || (DragObject.grIn == false) || (orozS.cocked == false))
+                    // a shot just counted in P, or animRun while the unlimited-ammo shot coroutine
+                    // is still running, keeps it silent.
+                    if (P == shots && ((fired == true) || (barrelS.barOpened) || (DragObject.grIn == false) || (orozS.cocked == false)))
                     {
                         if(animRun == false)
                         {

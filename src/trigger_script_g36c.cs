@@ -81,7 +81,8 @@ public class trigger_script_g36c : MonoBehaviour
                 anim["trigger_back"].normalizedTime = 0.0f;
                 anim["trigger_back"].speed = 2;
                 anim.CrossFade("trigger_back");
-                aud.PlayOneShot(Locked);
+                if (xm8_lock.xm8_locked || !reload_script_556.OnceReloaded || bullets_s556.Bullets == 0)
+                    aud.PlayOneShot(Locked);
             }
             // Semi and round fire once per press. opalio_single_ne_pucaj_vise is cleared only in
             // OnMouseUp.

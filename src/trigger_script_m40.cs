@@ -103,12 +103,13 @@ public class trigger_script_m40 : MonoBehaviour {
 			
 			/* If the trigger isnt pressed and a shot is fired */
 			if(pressed == false){
-				/* Set that it is being pressed, play the back animation, and play a weapon locked sound */
+				/* Set that it is being pressed, play the back animation, and play a weapon locked sound if it cannot fire */
 				pressed = true;
 				anim["trigger_back"].normalizedTime = 0.0f;
 				anim["trigger_back"].speed = 2.0f;
 				anim.CrossFade("trigger_back");
-				aud.PlayOneShot(Locked);
+				if (lock_script_556.lock_locked || !reload_script_m40.OnceReloaded || bullets_m40.Bullets == 0)
+					aud.PlayOneShot(Locked);
 			}
 			
 			/* If the lock is deactivated or activated and is locked, run the shooting code */

@@ -96,7 +96,8 @@ public class trigger_script_tomp : MonoBehaviour {
 				anim["trigger_back"].normalizedTime = 0.0f;
 				anim["trigger_back"].speed = 2.0f;
 				anim.CrossFade("trigger_back");
-				aud.PlayOneShot(Locked);
+				if (!reload_script_tomp.OnceReloaded || bulletStomp.Bullets == 0)
+					aud.PlayOneShot(Locked);
 			}
             // Unlike the lock-based gun, this one calls Pucaj on every tick with no fire-mode
             // check.
@@ -184,7 +185,7 @@ public class trigger_script_tomp : MonoBehaviour {
         
 		/* Plays appropriate animations and sets the variables to false so that the player may shoot */
         trigger_fwd();
-		// Cleared so the next hold plays the pull and click again.
+		// Cleared so the next hold plays the pull, and the click when it cannot fire, again.
 		pressed = false;
 		opalio_single_ne_pucaj_vise = false;
   

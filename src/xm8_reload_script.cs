@@ -126,7 +126,7 @@ public class xm8_reload_script : MonoBehaviour
 
 			xm8_OnceReloaded = true;
 		}
-		if (xm8_OnceReloaded) {
+		else if (xm8_OnceReloaded) {
 			rel_part_fwd ();
 			srs.PlayOneShot (Gun_Reload_Fwd);
 

@@ -66,7 +66,8 @@ public class xm8_trigger : MonoBehaviour {
 			if (!pressed) {
 				pressed = true;
 				trigger_back ();
-				sr2.PlayOneShot (Locked);
+				if (xm8_lock.xm8_locked || !xm8_reload_script.xm8_OnceReloaded || xm8_bullets.Bullets_XM8 == 0)
+					sr2.PlayOneShot (Locked);
 			}
 			// In semi or round mode, a press fires once. OnMouseUp clears the latch so the next
 			// press can fire again.

@@ -16,6 +16,7 @@ public class FlareTests
 		Assert.False(GameObject.Find("gPart").GetComponent<Renderer>().enabled);
 		Assert.Equal("FlareP_Recoil", GameObject.Find("MasterParent").GetComponent<Animation>().lastPlayed);
 		Assert.Contains("Grenade_Launch", Play.Sounds("trigger"));
+		Assert.DoesNotContain("Locked", Play.Sounds("trigger"));
 	}
 
 	[Fact]
@@ -26,6 +27,7 @@ public class FlareTests
 		Assert.Contains("PatronOff", Play.Sounds("Granata"));
 		Play.Steps("Otvarac", "Granata>Cev");
 		Assert.True(DragObject.grIn);
+		Assert.False(GameObject.Find("Granata").GetComponent<Animator>().enabled);
 		Assert.Equal("1/1", Play.Counter);
 		int refusals = Play.Sounds("Granata").FindAll(s => s == "PatronOff").Count;
 		Play.Steps(LoadFlare);

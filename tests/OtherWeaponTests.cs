@@ -68,6 +68,10 @@ public class OtherWeaponTests
 		Engine.Send(GameObject.Find("rod"), "OnMouseUp");
 		Assert.False(rod_f.napunjen);
 		Assert.Null(Part<Animation>("rod").lastPlayed);
+		Play.Steps("wait:1", "rod", "rod");
+		Engine.Send(GameObject.Find("rod"), "OnMouseUp");
+		Play.Steps("rod");
+		Assert.Equal(3, Play.Sounds("rod").Count);
 	}
 
 	[Fact]
@@ -81,6 +85,8 @@ public class OtherWeaponTests
 		Assert.Equal(10f, Camera.main.orthographicSize, 3);
 		Play.Steps("scroll:100", "wait:5");
 		Assert.Equal(2f, Camera.main.orthographicSize, 3);
+		Play.Steps("scroll:-100", "wait:5");
+		Assert.Equal(10f, Camera.main.orthographicSize, 3);
 	}
 
 	[Fact]
@@ -93,6 +99,11 @@ public class OtherWeaponTests
 		Assert.Equal("Unlimited ammo", Part<Text>("txt_UNLIMITED_AMMO").text);
 		Assert.Equal("NO_SUCH_KEY", TextManager.GetText("NO_SUCH_KEY"));
 		Assert.False(TextManager.LoadLanguage("local_xx"));
+		string file = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "Languages", "local_test.txt");
+		System.IO.File.WriteAllText(file, "# comment\n\nmsgid \"PLAY\"\nmsgstr \"Igraj\"\n\n\nmsgid \"SETTINGS\"\nmsgstr \"Opcije\"");
+		Play.Steps("_LNG.SetLanguage:local_test");
+		System.IO.File.Delete(file);
+		Assert.Equal(("Igraj", "Opcije"), (TextManager.GetText("PLAY"), TextManager.GetText("SETTINGS")));
 	}
 
 	[Fact]

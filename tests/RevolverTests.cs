@@ -62,6 +62,12 @@ public class RevolverTests
 		Play.Load("revolver", "otvarac", "metak.DodajMetak", "moon.DodajMoon");
 		Assert.Equal("1/6", Play.Counter);
 		Assert.Contains("PatronOff", Play.Sounds("moon"));
+
+		Play.Load("revolver", "otvarac");
+		GameObject.Find("gun").GetComponent<guncontrol>().bulletnumberInt = guncontrol.bulletnumber = 5;
+		for (int i = 0; i < 6; i++)
+			Play.Steps("metak.DodajMetak", "metak.PrstGore");
+		Assert.Equal("5/5", Play.Counter);
 	}
 
 	[Fact]
