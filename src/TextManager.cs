@@ -82,7 +82,7 @@ public class TextManager: MonoBehaviour {
 				textTable.Add(msgid, msgstr);
 				msgstr = null; 
 				msgid = null;
-			} else if (msgid == null) {
+			} else if (msgid == null && msgstr == null) {
 				// a blank or comment line outside an entry
 			} else if (msgstr == null) {
 				//continuous line
