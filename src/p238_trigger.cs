@@ -80,7 +80,7 @@ public class p238_trigger : MonoBehaviour {
 				if (p238_bullets.Bullets >= 1) {
 				
 					Debug.Log ("\t OVDE PUCA!!!");
-					((Transform)transform.parent.transform.Find ("eff_pucaj")).GetComponent<ParticleSystem> ().Play ();
+					transform.parent.transform.Find ("eff_pucaj").GetComponent<ParticleSystem> ().Play ();
 					try { _initScript_globalVar.a_PucajnEfekti (); } catch (System.Exception) { }
 
 					DummyShell.GetComponent<SpriteRenderer> ().enabled = true;

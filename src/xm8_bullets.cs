@@ -25,7 +25,7 @@ public class xm8_bullets : MonoBehaviour
 			Debug.LogError("Couldn't find an object with tag 'txt_bullets_num' . ");
 		}
 		
-		bullets_xm8 = (xm8_bullets)go.GetComponent<xm8_bullets>();
+		bullets_xm8 = go.GetComponent<xm8_bullets>();
 		
 		Bullets_XM8 = 0;
 	}

@@ -94,7 +94,7 @@ public class xm8_trigger : MonoBehaviour {
 			// A shot needs the lock off, a chambered round and at least one counted round.
 			if ((xm8_lock.xm8_locked == false) && (xm8_reload_script.xm8_OnceReloaded) && (xm8_bullets.Bullets_XM8 >= 1)) {
 
-				((Transform)transform.parent.transform.Find ("eff_pucaj")).GetComponent<ParticleSystem> ().Play ();
+				transform.parent.transform.Find ("eff_pucaj").GetComponent<ParticleSystem> ().Play ();
 				// Any exception from the shared effects call is swallowed, so the shot still
 				// completes.
 				try { _initScript_globalVar.a_PucajnEfekti (); } catch (System.Exception) { }
