@@ -36,7 +36,7 @@ public class DragCap : MonoBehaviour	{
 	private AudioSource grA;
 	public static bool animRun;
 	public AudioClip PatronOff;
-	private Vector2 nekiVector2;
+	private Vector2 scaledPos2D;
 
 
 	// Use this for initialization
@@ -54,10 +54,10 @@ public class DragCap : MonoBehaviour	{
 		prstDole = false;
 		grIn = false;
 		grA = GetComponent<AudioSource>();
-		nekiVector2 = initialPosition * toScalePos;
+		scaledPos2D = initialPosition * toScalePos;
 		// The depth is distance minus 21.5, so with the default distance of 20 the resting z is
 		// -1.5.
-		scaledPos = new Vector3 (nekiVector2.x, nekiVector2.y, distance - 21.5f);
+		scaledPos = new Vector3 (scaledPos2D.x, scaledPos2D.y, distance - 21.5f);
 		scaledPos43 = initialPosition43 * toScalePos;
 
 

@@ -46,11 +46,11 @@ public class DragObjRev : MonoBehaviour
 
         grA = GetComponent<AudioSource>();
 
-        nekiVector2 = initialPosition * toScalePos;
+        scaledPos2D = initialPosition * toScalePos;
 
         // z is relative to the camera. With the default distance of 20 on a wide screen, 20 - 24.5
         // = -4.5.
-        scaledPos = new Vector3(nekiVector2.x, nekiVector2.y, distance - OduzmiDistance);
+        scaledPos = new Vector3(scaledPos2D.x, scaledPos2D.y, distance - OduzmiDistance);
         scaledPos43 = new Vector3((initialPosition43.x) * toScalePos, (initialPosition43.y) * toScalePos, distance - OduzmiDistance);
 
     }
@@ -149,7 +149,7 @@ public class DragObjRev : MonoBehaviour
         Debug.Log("entered je " + entered);
     }
 
-    Vector2 nekiVector2;
+    Vector2 scaledPos2D;
 
 
 

@@ -25,7 +25,7 @@ public class DragObject : MonoBehaviour	{
 	public AudioClip PatronOff;
 	public bool FlarePistol;
 	public bool leverAction;
-	private Vector2 nekiVector2;
+	private Vector2 scaledPos2D;
 	public float cekajZvuk = 0.65f;
 
 
@@ -46,8 +46,8 @@ public class DragObject : MonoBehaviour	{
 		prstDole = false;
 		grIn = false;
 		grA = GetComponent<AudioSource>();
-		nekiVector2 = initialPosition * toScalePos;
-		scaledPos = new Vector3 (nekiVector2.x, nekiVector2.y, distance - 21.5f);
+		scaledPos2D = initialPosition * toScalePos;
+		scaledPos = new Vector3 (scaledPos2D.x, scaledPos2D.y, distance - 21.5f);
 		scaledPos43 = initialPosition43 * toScalePos;
 	}
 
