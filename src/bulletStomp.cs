@@ -21,12 +21,12 @@ public class bulletStomp : MonoBehaviour
     }
     void Start()
     {
-        GameObject gameObject = GameObject.Find("txt_bullets_num");
-        if (gameObject == null)
+        GameObject go = GameObject.Find("txt_bullets_num");
+        if (go == null)
         {
             Debug.LogError("Couldn't find an object with tag 'txt_bullets_num' . ");
         }
-        bullets = gameObject.GetComponent<bulletStomp>();
+        bullets = go.GetComponent<bulletStomp>();
 
         // Starts empty; the on-screen counter shows 0/30 until set_bulets is called.
         Bullets = 0;

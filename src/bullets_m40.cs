@@ -14,11 +14,11 @@ public class bullets_m40 : MonoBehaviour {
         bullets_m40.Bullets++;
     }
     void Start() {
-        GameObject gameObject = GameObject.Find("txt_bullets_num");
-        if (gameObject == null) {
+        GameObject go = GameObject.Find("txt_bullets_num");
+        if (go == null) {
             Debug.LogError("Couldn't find an object with tag 'txt_bullets_num' . ");
         }
-        bullets = gameObject.GetComponent<bullets_m40>();
+        bullets = go.GetComponent<bullets_m40>();
 
         // Starts with an empty magazine, so the counter reads 0/30 until set_bulets refills it.
         Bullets = 0;

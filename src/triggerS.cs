@@ -89,8 +89,8 @@ public class triggerS : MonoBehaviour
                             if (orozS.cocked == false)
                             {
                                 GameObject oroz = GameObject.Find("Oroz");
-                                Animator O5 = oroz.GetComponent<Animator>();
-                                O5.Play("orozBack");
+                                Animator orozA = oroz.GetComponent<Animator>();
+                                orozA.Play("orozBack");
 
                                 orozS.cocked = true;
                             }
@@ -124,8 +124,8 @@ public class triggerS : MonoBehaviour
                             if (orozS.cocked == true)
                             {
                                 GameObject oroz = GameObject.Find("Oroz");
-                                Animator OF = oroz.GetComponent<Animator>();
-                                OF.Play("orozFwd");
+                                Animator orozA = oroz.GetComponent<Animator>();
+                                orozA.Play("orozFwd");
                                 StartCoroutine(changeBool());
                                 
                             }
@@ -335,8 +335,7 @@ public class triggerS : MonoBehaviour
 
     void Eff()
     {
-        var effectScript = transform.parent.transform.Find("eff_pucaj").GetComponent<ParticleSystem>();
-        effectScript.Play();
+        transform.parent.transform.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
 
 
 

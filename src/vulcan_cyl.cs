@@ -7,7 +7,7 @@ public class vulcan_cyl : MonoBehaviour {
 	public static int pozicija;
 	float circle;
 	public static float rotateFloat;
-	int test1;
+	int prevPozicija;
 
 
 	public AudioClip minigun_working_low;		// audio za rotacijon motor minigun-a
@@ -22,14 +22,14 @@ public class vulcan_cyl : MonoBehaviour {
 
 		rotateFloat = 0.3f;
 		pozicija = 1;
-		test1 = pozicija;
+		prevPozicija = pozicija;
 	}
 	
 	void Update () {
 
 		// The motor sound restarts once per change of pozicija, not on every frame.
-		if (test1 != pozicija) {
-			test1 = pozicija;
+		if (prevPozicija != pozicija) {
+			prevPozicija = pozicija;
 			test ();   // svaki put kada se pozicija promeni pozove se metoda test
 		}
 
