@@ -142,7 +142,7 @@ public class trigger_script_m40 : MonoBehaviour {
 				
 				try{
                     _initScript_globalVar.a_PucajnEfekti();
-                }catch(System.Exception e){}
+                }catch(System.Exception){}
 				
                 DummyShell.GetComponent<SpriteRenderer>().enabled = true;
                 aud.clip = GunShot;
@@ -219,7 +219,7 @@ public class trigger_script_m40 : MonoBehaviour {
 		try 
 		{
 			_initScript_globalVar.a_PucajnEfekti();
-		}catch(System.Exception e){}
+		}catch(System.Exception){}
 
     }
 

@@ -134,7 +134,7 @@ public class trigger_script_tomp : MonoBehaviour {
 				
 				try{
                     _initScript_globalVar.a_PucajnEfekti();
-                }catch(System.Exception e){}
+                }catch(System.Exception){}
 				
                 DummyShell.GetComponent<SpriteRenderer>().enabled = true;
                 aud.clip = GunShot;
